@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class JoystickToggle : MonoBehaviour
+{
+	public Player player;
+	public Toggle toggle;
+
+	void Start()
+	{
+		// Joystick is off when the preference key is unset.
+		bool isOn = (PlayerPrefs.GetInt("joysticktoggle") == 0) ? false : true;
+		toggle.isOn = isOn;
+	}
+
+	public void OnToggle()
+	{
+		player.showJoystick = toggle.isOn;
+		// The cursor is hidden whenever the on-screen joystick is shown.
+		Screen.showCursor = ! toggle.isOn;
+
+		PlayerPrefs.SetInt("joysticktoggle", toggle.isOn ? 1 : 0);
+	}
+
+}
