@@ -54,13 +54,11 @@ public class HomingCoalBag : MonoBehaviour
 		{
 			_shotCounter = 0f;
 			
-			// ProjectileStats is copied and the homing flag reset before writing back, so the
+			// The shot gets its own copy of the player's ProjectileStats with homing set, so the
 			// player's stats stay non-homing.
-			ProjectileStats stats = Player.instance.projectileStats;
+			ProjectileStats stats = Player.instance.projectileStats.Copy();
 			stats.homing = true;
 			ProjectileManager.instance.FireProjectile(stats, transform.position, Vector3.up);
-			stats.homing = false;
-			Player.instance.projectileStats = stats;
 		}
 	}
 }

@@ -14,4 +14,8 @@ public class ProjectileStats {
 	/// an index.
 	/// </summary>
 	public int sortingLayer;
+
+	public ProjectileStats Copy() {
+		return (ProjectileStats)MemberwiseClone();
+	}
 }
