@@ -208,7 +208,7 @@ public static class Scenes {
 		spikeRoom.miniBossRoom = true;
 		SnowSpikeMiniBoss spike = Enemy<SnowSpikeMiniBoss>("SnowSpike", spikeRoom.transform, 20);
 		spike.transform.localPosition = new Vector3(0, 3, 0);
-		spike.ignoreKillZone = true;
+		spike.ignoreKillZone = spike.detachedFromRoom = true;
 		SnowBallShooter spray = Shooter("Spray", spike.transform);
 		spray.sprayAndPray = true;
 		spray.bursts = 8;
@@ -220,7 +220,7 @@ public static class Scenes {
 		SnowWorm worm = Make("SnowWorm", wormRoom.transform, 0, 3).AddComponent<SnowWorm>();
 		worm.gameObject.layer = LayerConstants.Enemy;
 		worm.health = worm.maxHealth = 20;
-		worm.ignoreKillZone = true;
+		worm.ignoreKillZone = worm.detachedFromRoom = true;
 		worm.gameObject.AddComponent<Animator>();
 		Transform follow = worm.head = Segment("Head", worm.transform).transform;
 		Shooter("Spit", follow).shootPlayer = true;
