@@ -172,7 +172,7 @@ namespace UnityEngine {
 			_transform = transform;
 		}
 
-		public Rect rect { get { return new Rect(0, 0, sizeDelta.x, sizeDelta.y); } }
+		public Rect rect { get { return new Rect { width = sizeDelta.x }; } }
 
 		public Vector3 position { get { return _transform.position; } set { _transform.position = value; } }
 	}

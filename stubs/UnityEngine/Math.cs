@@ -16,10 +16,6 @@ namespace UnityEngine {
 		public static implicit operator Vector3(Vector2 v) {
 			return new Vector3(v.x, v.y, 0);
 		}
-
-		public static implicit operator Vector2(Vector3 v) {
-			return new Vector2(v.x, v.y);
-		}
 	}
 
 	public struct Vector3 {
@@ -89,10 +85,6 @@ namespace UnityEngine {
 
 		public override int GetHashCode() {
 			return x.GetHashCode() ^ y.GetHashCode() ^ z.GetHashCode();
-		}
-
-		public override string ToString() {
-			return string.Format("({0:0.00}, {1:0.00}, {2:0.00})", x, y, z);
 		}
 	}
 
@@ -178,17 +170,7 @@ namespace UnityEngine {
 	}
 
 	public struct Rect {
-		public float x;
-		public float y;
 		public float width;
-		public float height;
-
-		public Rect(float x, float y, float width, float height) {
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
-		}
 	}
 
 	public struct Bounds {

@@ -41,10 +41,6 @@ namespace UnityEngine {
 			return base.GetHashCode();
 		}
 
-		public override string ToString() {
-			return name;
-		}
-
 		/// <summary>
 		/// Takes effect at the end of the frame.
 		/// </summary>
@@ -114,7 +110,7 @@ namespace UnityEngine {
 			return (T)AddComponent(typeof(T));
 		}
 
-		public Component AddComponent(Type type) {
+		internal Component AddComponent(Type type) {
 			foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true)) {
 				if (!components.Any(c => require.type.IsInstanceOfType(c))) {
 					AddComponent(require.type);
