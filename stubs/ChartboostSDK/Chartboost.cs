@@ -23,7 +23,10 @@ namespace ChartboostSDK {
 		public static event Action<CBLocation, CBImpressionError> didFailToLoadInterstitial;
 		public static event Action<CBLocation> didDismissInterstitial;
 		public static event Action<CBLocation> didCloseInterstitial;
+		// Nobody clicks a blank ad, so this one is never raised.
+#pragma warning disable CS0067
 		public static event Action<CBLocation> didClickInterstitial;
+#pragma warning restore CS0067
 		public static event Action<CBLocation> didCacheInterstitial;
 		public static event Func<CBLocation, bool> shouldDisplayInterstitial;
 		public static event Action<CBLocation> didDisplayInterstitial;

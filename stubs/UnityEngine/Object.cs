@@ -2,10 +2,8 @@
 // MonoBehaviour, Transform): plain C# objects in one static world that Host runs frame by frame.
 // No editor, no serializer: Instantiate copies fields by reflection.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine {
 
