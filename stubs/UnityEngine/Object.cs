@@ -97,10 +97,12 @@ namespace UnityEngine {
 			if (activeFlag == value) {
 				return;
 			}
-			bool was = activeInHierarchy;
+			if (!value) {
+				World.Disable(this);
+			}
 			activeFlag = value;
-			if (was != activeInHierarchy) {
-				World.Activate(this, value);
+			if (activeInHierarchy) {
+				World.Activate(this);
 			}
 		}
 
