@@ -213,7 +213,7 @@ public static class Scenes {
 		spray.sprayAndPray = true;
 		spray.bursts = 8;
 		spray.burstDelay = 0.1f;
-		spray.fireTime = 4f;
+		spray.fireTime = 6f;
 
 		Room wormRoom = Room("SnowWormRoom", null);
 		wormRoom.miniBossRoom = true;
@@ -223,7 +223,9 @@ public static class Scenes {
 		worm.ignoreKillZone = worm.detachedFromRoom = true;
 		worm.gameObject.AddComponent<Animator>();
 		Transform follow = worm.head = Segment("Head", worm.transform).transform;
-		Shooter("Spit", follow).shootPlayer = true;
+		SnowBallShooter spit = Shooter("Spit", follow);
+		spit.shootPlayer = true;
+		spit.fireTime = 6f;
 		for (int i = 1; i <= 3; i ++) {
 			SnowWormSegment segment = Segment("Segment" + i, worm.transform);
 			segment.transform.localPosition = new Vector3(0, -i, 0);

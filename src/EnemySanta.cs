@@ -192,12 +192,12 @@ public class EnemySanta : Enemy {
 	public override void Die (){
 		base.Die();
 		head.animator.SetTrigger ("Die");
-        // The high score is saved here, before OnDeath leaves for the Win scene.
-        ScoreManager.instance.SetHighScore();
 	}
 	
 	public override void OnDeath (){
 		base.OnDeath();
+        // The high score is saved once base.OnDeath has added the boss's points, before the Win scene loads.
+        ScoreManager.instance.SetHighScore();
         Application.LoadLevel("Win");
 
 	}

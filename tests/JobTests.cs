@@ -5,7 +5,7 @@ using UnitySampleAssets.CrossPlatformInput;
 using Xunit;
 
 /// <summary>
-/// One test a job of shared/JOBS.md, run on the example's scenes.
+/// One test a job, run on the example's scenes.
 /// </summary>
 public class JobTests {
 	const float Step = Play.Step;
@@ -399,21 +399,37 @@ public class JobTests {
 		Play.Level();
 		MainCamera.instance.locked = true;
 		SnowSpikeMiniBoss spike = Play.Room("SnowSpikeRoom", 0).GetComponentInChildren<SnowSpikeMiniBoss>();
-		SpriteRenderer sprite = spike.GetComponent<SpriteRenderer>();
+		SnowWorm worm = Play.Room("SnowWormRoom", 0).GetComponentInChildren<SnowWorm>();
+		Damagable[] bosses = { spike, worm };
+		SnowBallShooter[] shooters = { spike.GetComponentInChildren<SnowBallShooter>(), worm.GetComponentInChildren<SnowBallShooter>() };
 		Vector3 start = spike.transform.position;
-		bool yellow = false;
-		for (int i = 0; i < 130; i ++) {
+		// Each boss flashes yellow only in the 2 s before its first volley.
+		float[] flash = { -1f, -1f }, volley = { -1f, -1f }, last = { 0f, 0f };
+		for (float time = Step; volley.Min() < 0f; time += Step) {
 			Host.RunFrame(Step);
-			yellow |= sprite.color.Equals(Color.yellow);
+			for (int i = 0; i < 2; i ++) {
+				if (flash[i] < 0f && bosses[i].GetComponentInChildren<SpriteRenderer>().color.Equals(Color.yellow)) {
+					flash[i] = time;
+				}
+				if (volley[i] < 0f && shooters[i].fireCounter < last[i]) {
+					volley[i] = time;
+				}
+				last[i] = shooters[i].fireCounter;
+			}
+		}
+		for (int i = 0; i < 2; i ++) {
+			Assert.True(flash[i] > 2f);
+			Assert.InRange(volley[i] - flash[i], 1.7f, 2f);
 		}
 		Assert.NotEqual(start, spike.transform.position);
-		Assert.True(yellow);
+		Play.Run(0.3f);
 		Assert.NotEmpty(Play.Flying());
+		// Enraged, the spike moves faster and fires more often.
+		float fireTime = shooters[0].fireTime;
 		spike.Hurt(11);
 		Assert.Equal(5f, spike.speed);
-		Assert.Equal(5f, spike.GetComponentInChildren<SnowBallShooter>().fireTime);
+		Assert.True(shooters[0].fireTime < fireTime);
 
-		SnowWorm worm = Play.Room("SnowWormRoom", 0).GetComponentInChildren<SnowWorm>();
 		SnowWormSegment[] segments = worm.GetComponentsInChildren<SnowWormSegment>();
 		Host.RunFrame(Step);
 		segments[3].Hurt(5);
@@ -456,9 +472,11 @@ public class JobTests {
 		Play.Run(0.6f);
 		ScoreManager.instance.AddPoints(50);
 		santa.head.Hurt(9);
-		Assert.Equal(50, PlayerPrefs.GetInt(PlayerPrefsConstants.HighScore));
 		Play.Run(1.1f);
 		Assert.Equal("Win", Application.loadedLevelName);
+		// The saved scores include the boss's own points.
+		Assert.Equal(60, PlayerPrefs.GetInt(PlayerPrefsConstants.LastScore));
+		Assert.Equal(60, PlayerPrefs.GetInt(PlayerPrefsConstants.HighScore));
 	}
 
 	[Fact]
