@@ -400,7 +400,7 @@ public class JobTests {
 		MainCamera.instance.locked = true;
 		SnowSpikeMiniBoss spike = Play.Room("SnowSpikeRoom", 0).GetComponentInChildren<SnowSpikeMiniBoss>();
 		SnowWorm worm = Play.Room("SnowWormRoom", 0).GetComponentInChildren<SnowWorm>();
-		Damagable[] bosses = { spike, worm };
+		SpriteRenderer[] sprites = { spike.GetComponentInChildren<SpriteRenderer>(), worm.GetComponentInChildren<SpriteRenderer>() };
 		SnowBallShooter[] shooters = { spike.GetComponentInChildren<SnowBallShooter>(), worm.GetComponentInChildren<SnowBallShooter>() };
 		Vector3 start = spike.transform.position;
 		// Each boss flashes yellow only in the 2 s before its first volley.
@@ -408,7 +408,7 @@ public class JobTests {
 		for (float time = Step; volley.Min() < 0f; time += Step) {
 			Host.RunFrame(Step);
 			for (int i = 0; i < 2; i ++) {
-				if (flash[i] < 0f && bosses[i].GetComponentInChildren<SpriteRenderer>().color.Equals(Color.yellow)) {
+				if (flash[i] < 0f && sprites[i].color.Equals(Color.yellow)) {
 					flash[i] = time;
 				}
 				if (volley[i] < 0f && shooters[i].fireCounter < last[i]) {
