@@ -85,10 +85,10 @@ public class Player : Damagable {
 		if (moveDirection != Vector3.zero) {
 			posDelta = moveDirection * speed * Time.deltaTime;
 
-			// Cancels only the vertical part of a step that would put the player within 10 pixels
-			// of the screen bottom, so it can still slide sideways.
+			// Cancels only the downward part of a step that would put the player within 10 pixels
+			// of the screen bottom, so it can still slide sideways and climb back up.
 			Vector3 testPos = Camera.main.WorldToScreenPoint (pos + posDelta);
-			if(testPos.y < 10) {
+			if(testPos.y < 10 && posDelta.y < 0) {
 				posDelta.y = 0f;
 			}
 

@@ -70,6 +70,17 @@ public class JobTests {
 		Input.SetAxis("Vertical", -1);
 		Play.Run(3);
 		Assert.InRange(Camera.main.WorldToScreenPoint(player.transform.position).y, 10f, 24f);
+		// The camera climbs on until the player is well under the 10-pixel edge; a light push up
+		// still moves it.
+		MainCamera.instance.locked = false;
+		while (Camera.main.WorldToScreenPoint(player.transform.position).y >= 5f) {
+			Host.RunFrame(Step);
+		}
+		float y = player.transform.position.y;
+		Input.SetAxis("Vertical", 0.2f);
+		Host.RunFrame(Step);
+		Assert.Equal(y + Step, player.transform.position.y, 3);
+		MainCamera.instance.locked = true;
 		Input.SetAxis("Vertical", 0);
 		Host.RunFrame(Step);
 		Assert.False(player.krampusAnimator.GetBool("Moving"));
