@@ -16,7 +16,7 @@ public class StatUp : Collectible {
 		}
 
 		if (String.IsNullOrEmpty (effectText)) {
-			effectText = (statBoostAmount > 0 ? "+" : "-");
+			effectText = (statBoostAmount > 0 ? "+" : "");
 			effectText += statBoostAmount + " " + statBoost.ToString();
 		}
 	}

@@ -364,7 +364,7 @@ public class JobTests {
 	public void ScoreScalesByTheMultiplierAndTheHighScoreIsSavedAndRestored() {
 		Play.Level();
 		ScoreManager score = ScoreManager.instance;
-		Assert.Equal("MULTIPLIER: x1.0", score.modText.text);
+		Assert.Equal("MULTIPLIER: x1", score.modText.text);
 		score.mod = 1.5f;
 		score.AddPoints(15);
 		Host.RunFrame(Step);
