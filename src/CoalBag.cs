@@ -9,7 +9,7 @@ public class CoalBag : MonoBehaviour {
 	private float _shotCounter;
 	
 	private float _maxVelocity = 8f;
-	private float _veloctiy;
+	private float _velocity;
 	
 	private Vector3 _directionToPlayer;
 	private float _directionCounter;
@@ -29,18 +29,18 @@ public class CoalBag : MonoBehaviour {
 		
 		// Speeds up while farther than 2.5 units and slows down inside that range.
 		if (Vector3.Distance (transform.position, Player.instance.transform.position) > 2.5f){
-			if (_veloctiy < _maxVelocity){
-				_veloctiy += Time.deltaTime * _maxVelocity;
+			if (_velocity < _maxVelocity){
+				_velocity += Time.deltaTime * _maxVelocity;
 			}
 		} else {
-			if (_veloctiy > 0){
-				_veloctiy -= Time.deltaTime * _maxVelocity;
+			if (_velocity > 0){
+				_velocity -= Time.deltaTime * _maxVelocity;
 			}
 		}
 		// Velocity can dip just below zero when slowing down. This check keeps it from moving
 		// backwards.
-		if (_veloctiy>0){
-			transform.position += _directionToPlayer * _veloctiy * Time.deltaTime;
+		if (_velocity>0){
+			transform.position += _directionToPlayer * _velocity * Time.deltaTime;
 		}
 		
 		_shotCounter += Time.deltaTime;

@@ -15,7 +15,7 @@ public class FollowTransform : MonoBehaviour
 
 	public float accelerationMod = 1f;
 
-	float _veloctiy;
+	float _velocity;
 	Vector3 _directionToTransform;
 	float _directionCounter;
 
@@ -39,29 +39,29 @@ public class FollowTransform : MonoBehaviour
 		float distanceToTransform = Vector3.Distance(transform.position, transformToFollow.position);
 		if(distanceToTransform > maxRange)
 		{
-			if(_veloctiy < maxVelocity)
+			if(_velocity < maxVelocity)
 			{
-				_veloctiy += (Time.deltaTime * maxVelocity) * accelerationMod;
+				_velocity += (Time.deltaTime * maxVelocity) * accelerationMod;
 			}
 		}
 		// Braking starts below the midpoint of min and max. With the defaults of 1 and 1 that is
 		// below 1, the same point where it stops.
 		if(distanceToTransform < minRange + (maxRange-minRange)/2)
 		{
-			if(_veloctiy > 0)
+			if(_velocity > 0)
 			{
-				_veloctiy -= (Time.deltaTime * maxVelocity) * accelerationMod;
+				_velocity -= (Time.deltaTime * maxVelocity) * accelerationMod;
 			}
 		}
 
 		if(distanceToTransform <= minRange)
 		{
-			_veloctiy = 0;
+			_velocity = 0;
 		}
 
-		if(_veloctiy > 0)
+		if(_velocity > 0)
 		{
-			transform.position += (_directionToTransform * _veloctiy) * Time.deltaTime;
+			transform.position += (_directionToTransform * _velocity) * Time.deltaTime;
 		}
 	}
 }

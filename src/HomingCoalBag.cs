@@ -10,7 +10,7 @@ public class HomingCoalBag : MonoBehaviour
 	float _shotCounter;
 	float _shotTime = 4;
 
-	float _veloctiy;
+	float _velocity;
 	Vector3 _directionToPlayer;
 	float _directionCounter;
 
@@ -31,22 +31,22 @@ public class HomingCoalBag : MonoBehaviour
 
 		if(Vector3.Distance(transform.position, Player.instance.transform.position) > 2.5f)
 		{
-			if(_veloctiy < _maxVelocity)
+			if(_velocity < _maxVelocity)
 			{
-				_veloctiy += (Time.deltaTime * _maxVelocity);
+				_velocity += (Time.deltaTime * _maxVelocity);
 			}
 		}
 		else
 		{
-			if(_veloctiy > 0)
+			if(_velocity > 0)
 			{
-				_veloctiy -= (Time.deltaTime * _maxVelocity);
+				_velocity -= (Time.deltaTime * _maxVelocity);
 			}
 		}
 
-		if(_veloctiy > 0)
+		if(_velocity > 0)
 		{
-			transform.position += (_directionToPlayer * _veloctiy) * Time.deltaTime;
+			transform.position += (_directionToPlayer * _velocity) * Time.deltaTime;
 		}
 
 		_shotCounter += Time.deltaTime;
