@@ -90,10 +90,10 @@ public class EnemySanta : Enemy {
 			rightHand.transform.position += directionToRightHandTarget * _handSpeed * Time.deltaTime;
 		} else {
 			// Right hand chases and left hand returns.
-			Vector3 directionToLeftHandTarget = (Player.instance.transform.position - rightHand.transform.position).normalized;
-			rightHand.transform.position += directionToLeftHandTarget * _handSpeed * Time.deltaTime;
-			Vector3 directionToRightHandTarget = (_leftStart - leftHand.transform.position).normalized;
-			leftHand.transform.position += directionToRightHandTarget * _handSpeed * Time.deltaTime;
+			Vector3 directionToRightHandTarget = (Player.instance.transform.position - rightHand.transform.position).normalized;
+			rightHand.transform.position += directionToRightHandTarget * _handSpeed * Time.deltaTime;
+			Vector3 directionToLeftHandTarget = (_leftStart - leftHand.transform.position).normalized;
+			leftHand.transform.position += directionToLeftHandTarget * _handSpeed * Time.deltaTime;
 		}
 	}
 	
