@@ -9,7 +9,7 @@ public class JoystickToggle : MonoBehaviour
 	void Start()
 	{
 		// Joystick is off when the preference key is unset.
-		bool isOn = (PlayerPrefs.GetInt("joysticktoggle") == 0) ? false : true;
+		bool isOn = (PlayerPrefs.GetInt(PlayerPrefsConstants.JoyStickToggle) == 0) ? false : true;
 		toggle.isOn = isOn;
 	}
 
@@ -19,7 +19,7 @@ public class JoystickToggle : MonoBehaviour
 		// The cursor is hidden whenever the on-screen joystick is shown.
 		Screen.showCursor = ! toggle.isOn;
 
-		PlayerPrefs.SetInt("joysticktoggle", toggle.isOn ? 1 : 0);
+		PlayerPrefs.SetInt(PlayerPrefsConstants.JoyStickToggle, toggle.isOn ? 1 : 0);
 	}
 
 }

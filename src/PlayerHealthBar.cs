@@ -27,7 +27,7 @@ public class PlayerHealthBar : MonoBehaviour {
 			Vector3 newScale = barBack.transform.localScale;
 			// Width scales with max health relative to 5, e.g. max 7.5 gives 1.5 times the
 			// original width.
-			newScale.x = _origScaleX * (maxHealth / 5f);
+			newScale.x = _origScaleX * (maxHealth / Player.startingHealth);
 			barBack.transform.localScale = newScale;
 			_baseScaleX = newScale.x;
 
