@@ -33,9 +33,8 @@ public class Weapon : MonoBehaviour {
         float angle = Mathf.Deg2Rad * (rotateCounter / rotateTime) * 360;
 
         transform.localPosition = rotateRange * new Vector3(Mathf.Sin(angle), Mathf.Cos(angle), 0);
-        // 57.29578 is degrees per radian, turning the angle back to degrees so the weapon faces
-        // along its orbit.
-        transform.rotation = Quaternion.Euler(new Vector3(0, 0, -angle * 57.29578f));
+        // Turns the angle back to degrees so the weapon faces along its orbit.
+        transform.rotation = Quaternion.Euler(new Vector3(0, 0, -angle * Mathf.Rad2Deg));
     }
     void OnTriggerEnter2D(Collider2D collider) {
         if (collider.gameObject.layer == LayerConstants.Enemy || collider.gameObject.layer == LayerConstants.Brat || collider.gameObject.layer == LayerConstants.Breakable) {
