@@ -30,7 +30,7 @@ public class EnemyHealthDrop : MonoBehaviour
 		{
 			if(Random.value < dropChance)
 			{
-				HealthPickup clone = Instantiate(healthPrefab, transform.position + Vector3.up*0.5f, Quaternion.identity) as HealthPickup;
+				Instantiate(healthPrefab, transform.position + Vector3.up*0.5f, Quaternion.identity);
 			}
 		}
 

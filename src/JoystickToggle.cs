@@ -9,8 +9,7 @@ public class JoystickToggle : MonoBehaviour
 	void Start()
 	{
 		// Joystick is off when the preference key is unset.
-		bool isOn = (PlayerPrefs.GetInt(PlayerPrefsConstants.JoyStickToggle) == 0) ? false : true;
-		toggle.isOn = isOn;
+		toggle.isOn = PlayerPrefs.GetInt(PlayerPrefsConstants.JoyStickToggle) != 0;
 	}
 
 	public void OnToggle()

@@ -97,8 +97,6 @@ public class Projectile : MonoBehaviour {
 			}
 		}
 
-		// The sprite art faces +x, so rotating right onto the direction points it along its path.
-		Vector3 newOut = Vector3.right;
 		switch(_stats.type) {
 			case ProjectileType.Coal:
 				_spriteRenderer.sprite = ProjectileManager.instance.coalSprite;
@@ -130,7 +128,8 @@ public class Projectile : MonoBehaviour {
 		// projectile type.
 		_circleCollider.radius = _spriteRenderer.sprite.bounds.extents.x * transform.localScale.x;
 
-		transform.rotation = Quaternion.FromToRotation(newOut, _direction);
+		// The sprite art faces +x, so rotating right onto the direction points it along its path.
+		transform.rotation = Quaternion.FromToRotation(Vector3.right, _direction);
 		// Activated last, once position, stats and sprite are all set, so it never runs Update
 		// half set up.
 		gameObject.SetActive (true);

@@ -167,7 +167,7 @@ public class RoomGenerator : MonoBehaviour {
 
         if (!_miniBossMode && !_bossMode) {
             // Integer division: rooms 0–7 give difficulty 0, 8–15 give 1, and so on.
-            difficulty = (int)Mathf.Floor(roomsSpawned /8);
+            difficulty = roomsSpawned / 8;
 
             // Rising past 4 (at 40 rooms) starts boss mode, placing the boss room two spawns
             // later; rising past 2 (at 24 rooms) starts mini-boss mode.

@@ -68,6 +68,6 @@ public class Weapon : MonoBehaviour {
     public void MatchCounterToIndex(int index, int total) {
         // Spaces weapons evenly; index 1 of 4 with rotateTime 2 starts at 0.5s, a quarter lap
         // ahead.
-        rotateCounter = rotateTime * (float)index / (float)total;
+        rotateCounter = rotateTime * index / total;
     }
 }
