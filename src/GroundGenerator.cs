@@ -17,7 +17,7 @@ public class GroundGenerator : MonoBehaviour
 	void Start()
 	{
 		SpriteRenderer rendererBackground = GetComponentInChildren<SpriteRenderer>();
-		rendererBackground.sortingLayerID = 1;;
+		rendererBackground.sortingLayerID = 1;
 		
 		// The integer Random.Range excludes the max, so this gives 4 or 5.
 		int numDetails = Random.Range(4, 6);

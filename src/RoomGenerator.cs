@@ -95,7 +95,7 @@ public class RoomGenerator : MonoBehaviour {
                     Vector3 pos = MainCamera.instance.transform.position;
                     pos.y = _lastRoomSpawned.transform.position.y;
                     MainCamera.instance.transform.position = pos;
-                    _bossLock = transform;
+                    _bossLock = true;
                     MainCamera.instance.locked = true;
                 }
             }

@@ -33,7 +33,7 @@ public class SnowBallShooter : MonoBehaviour
 			audioSource = GetComponent<AudioSource>();
 			if(!audioSource)
 			{
-				audioSource = GetComponentInParent<AudioSource>();;
+				audioSource = GetComponentInParent<AudioSource>();
 			}
 		}
 

@@ -126,7 +126,7 @@ public class SnowSpikeMiniBoss : Enemy
 			if(_chargeFlash)
 			{
 				// A hit during the charge-up cancels the pending shot.
-				_shooter.fireCounter = 0f;;
+				_shooter.fireCounter = 0f;
 			}
 
 			// Runs once: below 10 health it turns pink, fires every 5 seconds and moves at speed

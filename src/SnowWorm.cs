@@ -126,7 +126,7 @@ public class SnowWorm : Enemy
 			{
 				// Hitting it during the charge-up resets the shooter's timer and delays the
 				// volley.
-				_shooter.fireCounter = 0f;;
+				_shooter.fireCounter = 0f;
 			}
 			
 			// One-time enrage below 10 health.
