@@ -196,7 +196,8 @@ public class EnemySanta : Enemy {
 	
 	public override void OnDeath (){
 		base.OnDeath();
-        // The high score is saved once base.OnDeath has added the boss's points, before the Win scene loads.
+        // The high score is saved once base.OnDeath has added the boss's points, before the Win
+        // scene loads.
         ScoreManager.instance.SetHighScore();
         Application.LoadLevel("Win");
 

@@ -31,7 +31,8 @@ public class ScoreManager : MonoBehaviour {
 		}
 
         if (mod != _lastMod) {
-            // The multiplier is shown to one decimal place, a whole value (one that ends in 0) as an integer.
+            // The multiplier is shown to one decimal place, a whole value (one that ends in 0) as an
+            // integer.
             String newText = String.Format("{0:0.0}", mod);
             if (newText.EndsWith("0")) {
                 newText = ((int)mod).ToString();
