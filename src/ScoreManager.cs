@@ -35,7 +35,7 @@ public class ScoreManager : MonoBehaviour {
             // integer.
             String newText = String.Format("{0:0.0}", mod);
             if (newText.EndsWith("0")) {
-                newText = ((int)mod).ToString();
+                newText = mod.ToString("0");
             }
             modText.text = "MULTIPLIER: x" + newText;
         }

@@ -380,6 +380,12 @@ public class JobTests {
 		ScoreManager.instance.SetHighScore();
 		Assert.Equal(10, PlayerPrefs.GetInt(PlayerPrefsConstants.LastScore));
 		Assert.Equal(22, PlayerPrefs.GetInt(PlayerPrefsConstants.HighScore));
+
+		for (int i = 0; i < 20; i++) {
+			ScoreManager.instance.mod += 0.1f;
+		}
+		Host.RunFrame(Step);
+		Assert.Equal("MULTIPLIER: x3", ScoreManager.instance.modText.text);
 	}
 
 	[Fact]
